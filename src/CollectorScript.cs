@@ -64,7 +64,7 @@ public class CollectorScript : MonoBehaviour {
 		// A continue costs 100 coins and the deduction goes through the Tapjoy helper; without
 		// enough coins, the helper's not-enough screen is shown instead.
 		if (coins >= savemePrice) {
-			staticTapjoyAdsHelper.OnCoinsChanged (savemePrice);
+			staticTapjoyAdsHelper.OnCoinsChanged (-savemePrice);
 			Continue ();
 		} else {
 			staticTapjoyAdsHelper.ShowNEGS ();

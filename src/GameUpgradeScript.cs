@@ -44,7 +44,7 @@ public class GameUpgradeScript : MonoBehaviour
 	{
 		//set the values so the texts wont be wrong
 		//at start refresh coins-test
-		level = PlayerPrefs.GetInt("level");
+		level = PlayerPrefs.GetInt("level", 1);
 		coins = PlayerPrefs.GetInt("coins", 0);
 		brainspeed = PlayerPrefs.GetInt("brainForce", 0);
 		// E.g. level 5 gives a base of 35; an offset of -10 shows speed 25, which is at the limit,

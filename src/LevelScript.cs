@@ -92,6 +92,7 @@ public class LevelScript : MonoBehaviour {
 		}
 		// ***** bonus stuffs
 		levelBonus = 8 + 2 * level; // if you get further ##, you get more bonus for each
+		shootWaitTime = PlayerPrefs.GetFloat ("shootWaitTime", 0.5f); // the bought load time
 	}
 
 	/// <summary>

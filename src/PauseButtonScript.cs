@@ -31,7 +31,7 @@ public class PauseButtonScript : MonoBehaviour {
 		staticSoundScript.music.UnPause();
 	}
 
-	void Menu () {
+	public void Menu () {
 		staticSoundScript.PlayButtonSound();
 		// Statics and timeScale outlive a scene load, so they are reset before leaving.
 		UnPause();

@@ -65,6 +65,8 @@ public class ScoreScript : MonoBehaviour {
 		won = true;
 		SetNextLevelValues();
 		SetLanguage();
+		SetUpWinTexts();
+		staticSoundScript.PlayWinSound();
 		YouWinScreen.SetActive(true);
 		AdsScript.EndOfLevel();
 	}
@@ -77,6 +79,13 @@ public class ScoreScript : MonoBehaviour {
 			yourcoins = "YOUR COINS: ";
 			earnedcoins = "EARNED COINS ";
 		}
+	}
+
+	static void SetUpWinTexts () {
+		staticTapjoyAdsHelper.OnCoinsChanged(LevelScript.levelBonus);
+		LevelBonus.text = LevelScript.levelBonus.ToString();
+		EarnedCoins.text = earnedcoins + LevelScript.levelBonus.ToString();
+		YourCoins.text = yourcoins + PlayerPrefs.GetInt("coins", 0).ToString();
 	}
 
 	static void SetNextLevelValues () {

@@ -50,7 +50,7 @@ public class ShootScript : MonoBehaviour {
 		if (cb.value() >= cb.maxValue() && LevelScript.gameThree) {
 			ShootTheComboBullet();
 		} else {
-			ShootThe(normalObject);
+			ShootThe(normalShot ? normalObject : biggerObject);
 		}
 		staticSoundScript.PlayShootSound();
 		// Without multipleShots, the shooter and its button are single use.
