@@ -32,6 +32,8 @@ namespace UnityEngine
 		public static string openedUrl;
 		public static bool quit;
 		public static object startedIntent;
+		/// <summary>The host's physics: reports contacts, as messages, in each frame's physics step.</summary>
+		public static Action contacts;
 
 		/// <summary>A fresh world: no objects, empty PlayerPrefs, time 0, a 1080 x 1920 screen.</summary>
 		public static void Reset()
@@ -58,6 +60,7 @@ namespace UnityEngine
 			openedUrl = null;
 			quit = false;
 			startedIntent = null;
+			contacts = null;
 		}
 
 		/// <summary>
@@ -94,8 +97,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: time advances by seconds times timeScale, bodies move by their velocity, then
-		/// every Start that is due, every Update, and the Invokes whose time has come.
+		/// One frame: time advances by seconds times timeScale; every Start that is due; bodies move
+		/// by their velocity and the host reports contacts; then every Update, and the Invokes whose
+		/// time has come.
 		/// </summary>
 		public static void Frame(float seconds = 0.02f)
 		{
@@ -103,17 +107,19 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			keysDown = keysPressed;
 			keysPressed = new HashSet<KeyCode>();
-			foreach (Rigidbody2D rb in Live().OfType<Rigidbody2D>().ToArray())
-			{
-				rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
-				rb.sleeping = rb.velocity == Vector2.zero;
-			}
 			foreach (Component c in Live().ToArray())
 				if (c.enabledLive && !c.started && c is MonoBehaviour)
 				{
 					c.started = true;
 					Call(c, "Start");
 				}
+			foreach (Rigidbody2D rb in Live().OfType<Rigidbody2D>().ToArray())
+			{
+				rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
+				rb.sleeping = rb.velocity == Vector2.zero;
+			}
+			if (contacts != null)
+				contacts();
 			foreach (Component c in Live().ToArray())
 				if (c.enabledLive && c.started)
 					Call(c, "Update");

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -50,6 +51,12 @@ namespace UnityEngine
 				c.gameObject.RemoveComponent(c);
 			else
 				obj.destroyed = true;
+		}
+
+		/// <summary>The components of that type on the active objects.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Host.objects.Where(g => g.activeInHierarchy && !g.isAsset).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -155,6 +162,10 @@ namespace UnityEngine
 					AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(type);
 			c.owner = this;
+			// Unity's serializer leaves no inspector string or array null.
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (f.GetValue(c) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && (f.FieldType == typeof(string) || f.FieldType.IsArray))
+					f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : "");
 			components.Add(c);
 			Host.Added(c);
 			return c;
