@@ -106,11 +106,11 @@ public class BuyUpgradeScript : MonoBehaviour
 	{
 		//similar to shootSpeed
 		//look above
-		if(loadtime <= loadtimeMinBorder)
+		if((float)System.Math.Round(loadtime, 2) <= loadtimeMinBorder)
 		{
 			loadtimeMin = true;
-			// Float subtraction can land slightly under 0.2, so the value is clamped and saved as
-			// exactly the minimum.
+			// Float subtraction can land slightly off 0.2 (0.3 - 0.1 gives 0.20000002), so the
+			// rounded value is checked, and the minimum is saved exactly.
 			loadtime = loadtimeMinBorder;
 			PlayerPrefs.SetFloat("shootWaitTime", loadtime);
 			loadtimeText.text = "LOAD TIME: MIN";
