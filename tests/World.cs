@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,16 +19,23 @@ static class World
 	public static staticTapjoyAdsHelper ads;
 	public static TapjoyAdsScript tapjoy;
 	public static Text coins;
+	static Dictionary<FieldInfo, object> firstStatics;
 
 	public static void Fresh(Action build = null)
 	{
 		Host.Reset();
-		foreach (Type t in typeof(UI_Manager).Assembly.GetTypes().Where(t => !t.Name.StartsWith("<")))
+		if (firstStatics == null)
 		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral))
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			firstStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(UI_Manager).Assembly.GetTypes().Where(t => !t.Name.StartsWith("<")))
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral))
+					firstStatics[f] = f.GetValue(null);
+			}
 		}
+		foreach (KeyValuePair<FieldInfo, object> first in firstStatics)
+			first.Key.SetValue(null, first.Value);
 		Host.Build(() =>
 		{
 			sound = Add<staticSoundScript>();
