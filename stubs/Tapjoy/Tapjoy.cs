@@ -9,7 +9,7 @@ namespace TapjoyUnity
 {
 	public static class Tapjoy
 	{
-		static bool connected;
+		internal static bool connected;
 		/// <summary>The events tracked, for the host to read: category, name, parameters, value.</summary>
 		public static List<string> trackedEvents = new List<string>();
 
@@ -90,6 +90,7 @@ namespace TapjoyUnity
 		{
 			if (me == null)
 			{
+				Tapjoy.connected = false;
 				GameObject g = new GameObject("Tapjoy");
 				DontDestroyOnLoad(g);
 				me = g.AddComponent<TapjoyAnswers>();
