@@ -221,19 +221,26 @@ public class GameTests
 		Assert.Equal(6, bullet.bounceTimes);
 	}
 
+	/// <summary>A bullet already in the scene, beside a brain spawner.</summary>
+	static ProjectileScript BulletAmongBrains(Game g)
+	{
+		World.Add<CreatePrefabsByTime>().allPrefabs = new[] { BrainPrefab() };
+		ProjectileScript bullet = World.Add<Rigidbody2D>("projectile").gameObject.AddComponent<ProjectileScript>();
+		bullet.gameObject.AddComponent<SpriteRenderer>();
+		bullet.gameObject.AddComponent<CircleCollider2D>();
+		bullet.cs = g.combo;
+		return bullet;
+	}
+
 	[Fact]
 	public void Job24_Projectile()
 	{
 		ProjectileScript bullet = null;
 		Game g = Round(false, g =>
 		{
-			World.Add<CreatePrefabsByTime>().allPrefabs = new[] { BrainPrefab() };
-			bullet = World.Add<Rigidbody2D>("projectile").gameObject.AddComponent<ProjectileScript>();
-			bullet.gameObject.AddComponent<SpriteRenderer>();
-			bullet.gameObject.AddComponent<CircleCollider2D>();
+			bullet = BulletAmongBrains(g);
 			World.Child<ParticleSystem>(bullet);
 			bullet.changeColor = bullet.wallEffect = bullet.changeSize = true;
-			bullet.cs = g.combo;
 			g.bar.GetComponent<Slider>().value = 100;
 		});
 		Host.Frame();
@@ -276,11 +283,8 @@ public class GameTests
 		ProjectileScript bullet = null;
 		Game g = Round(true, g =>
 		{
-			World.Add<CreatePrefabsByTime>().allPrefabs = new[] { BrainPrefab() };
-			bullet = World.Add<Rigidbody2D>("projectile").gameObject.AddComponent<ProjectileScript>();
-			bullet.gameObject.AddComponent<SpriteRenderer>();
+			bullet = BulletAmongBrains(g);
 			bullet.changeSize = true;
-			bullet.cs = g.combo;
 		});
 		Host.Frame();
 		for (int i = 0; i < 10; i++)
@@ -430,7 +434,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void CollectorScript_SaveMeCostsACentury_GiveUpEndsTheGame()
+	public void CollectorScript_SaveMeCosts100Coins_GiveUpEndsTheGame()
 	{
 		Game g = Round(false, g => PlayerPrefs.SetInt("coins", 150));
 		g.collector.saveMeOption = true;

@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
@@ -148,7 +147,6 @@ namespace UnityEngine
 
 	public class CircleCollider2D : Collider2D
 	{
-		public float radius = 0.5f;
 	}
 
 	/// <summary>Made by the host for a contact that it reports.</summary>
@@ -190,7 +188,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return m ?? (m = new Material()); }
-			set { m = value; }
 		}
 	}
 
@@ -244,7 +241,6 @@ namespace UnityEngine
 		internal static Camera current;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f);
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 
 		public static Camera main
 		{

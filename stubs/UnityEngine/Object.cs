@@ -26,11 +26,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
-		}
-
 		public override bool Equals(object other)
 		{
 			return other is Object o ? this == o : other == null && destroyed;
@@ -101,10 +96,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool kept;
 		[NonSerialized] internal bool asset;
 		[NonSerialized] internal List<Component> components = new List<Component>();
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -333,16 +324,6 @@ namespace UnityEngine
 		public Transform root
 		{
 			get { return parentTransform == null ? this : parentTransform.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
 		List<UnityAction<T>> listeners = new List<UnityAction<T>>();
 
 		public void AddListener(UnityAction<T> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T> call) { listeners.Remove(call); }
 
 		public void Invoke(T arg)
 		{
