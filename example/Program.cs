@@ -22,6 +22,7 @@ public static class Program
 	static CollectorScript collector;
 	static RawImage[] hearts;
 	static Text score;
+	static Text levelBonus;
 	static Text yourCoins;
 	static Text earnedCoins;
 
@@ -51,7 +52,7 @@ public static class Program
 
 		if (ScoreScript.won)
 		{
-			Console.WriteLine("YOU WIN. Level bonus: " + LevelScript.levelBonus + ", " + earnedCoins.text + ", " + yourCoins.text);
+			Console.WriteLine("YOU WIN (win screen shown: " + levelBonus.transform.parent.gameObject.activeSelf + "). Level bonus: " + levelBonus.text + ", " + earnedCoins.text + ", " + yourCoins.text);
 			Console.WriteLine("Saved level: " + PlayerPrefs.GetInt("level", 1));
 		}
 		else
@@ -106,7 +107,7 @@ public static class Program
 		ScoreScript scoreScript = score.gameObject.AddComponent<ScoreScript>();
 		scoreScript.YouWinParent = Make<RawImage>("YouWin");
 		scoreScript.YouWinParent.gameObject.SetActive(false);
-		scoreScript.levelBonus = Under<Text>(scoreScript.YouWinParent, "LevelBonus");
+		levelBonus = scoreScript.levelBonus = Under<Text>(scoreScript.YouWinParent, "LevelBonus");
 		earnedCoins = scoreScript.earnedCoins = Under<Text>(scoreScript.YouWinParent, "EarnedCoins");
 		yourCoins = scoreScript.yourCoins = Under<Text>(scoreScript.YouWinParent, "YourCoins");
 		scoreScript.FreeCoinsButton = Under<Button>(scoreScript.YouWinParent, "FreeCoins");
