@@ -137,7 +137,7 @@ namespace UnityEngine
 				Frame(seconds);
 		}
 
-		static IEnumerable<Component> Live()
+		internal static IEnumerable<Component> Live()
 		{
 			return objects.Where(g => g.activeInHierarchy && !g.isAsset).SelectMany(g => g.components.ToArray()).Where(c => !c.destroyed);
 		}

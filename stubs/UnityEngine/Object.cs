@@ -51,7 +51,7 @@ namespace UnityEngine
 		/// <summary>The components of that type on the active objects.</summary>
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Host.objects.Where(g => g.activeInHierarchy && !g.isAsset).SelectMany(g => g.components.OfType<T>()).ToArray();
+			return Host.Live().OfType<T>().ToArray();
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
