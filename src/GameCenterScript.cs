@@ -25,8 +25,9 @@ public class GameCenterScript : MonoBehaviour {
         // loggedIn is set asynchronously, so on the first call this is usually still false.
         if (loggedIn)
         {
-            // Reports the stored best score, or 0 when none is saved.
-            Social.ReportScore(PlayerPrefs.GetInt("highscore", 0), leaderboardID, success => { });
+            // Reports the chosen mode's best score, kept by CollectorScript under mode + "highscore",
+            // or 0 when none is saved.
+            Social.ReportScore(PlayerPrefs.GetInt(PlayerPrefs.GetString("mode", "easy") + "highscore", 0), leaderboardID, success => { });
             Social.ShowLeaderboardUI();
         }
     }

@@ -105,10 +105,14 @@ public class MenuTests
 
 		GameCenterScript center = null;
 		World.Fresh(() => center = World.Add<GameCenterScript>());
-		PlayerPrefs.SetInt("highscore", 9);
+		PlayerPrefs.SetInt("easyhighscore", 23);
+		PlayerPrefs.SetInt("hardhighscore", 61);
 		Host.Frame();
 		center.ReportScoreToLeaderboard();
-		Assert.Equal(9, Social.scores["com.sytedor.daldenor.leaderboard1"]);
+		Assert.Equal(23, Social.scores["com.sytedor.daldenor.leaderboard1"]);
+		PlayerPrefs.SetString("mode", "hard");
+		center.ReportScoreToLeaderboard();
+		Assert.Equal(61, Social.scores["com.sytedor.daldenor.leaderboard1"]);
 	}
 
 	[Fact]
