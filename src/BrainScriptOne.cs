@@ -129,6 +129,7 @@ public class BrainScriptOne : MonoBehaviour {
 			bc = GetComponent<BoxCollider2D> ();
 		}
 		bc.enabled = true;
+		bombed = slowed = bigged = false; // a new life gets power-ups anew
 
 		sr.sprite = normalSprite;
 		sr.color = Color.white; // back to normal color

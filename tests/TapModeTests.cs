@@ -60,6 +60,22 @@ public class TapModeTests
 		Assert.True(collector.goScreen.activeSelf);
 		Assert.Equal("3", collector.scoreText.text);
 		Assert.Equal("gameoverS", World.Sfx);
+
+		// A brain first spawned under a bomb is reused later and crushed by the next explosion.
+		World.Fresh(() =>
+		{
+			bcs = MenuTests.Brains(false);
+			bcs.gm.bomb.SetActive(true);
+			Collector();
+		});
+		Host.Frames(2);
+		brain = Object.FindObjectsOfType<BrainScriptOne>().Single();
+		Assert.Equal(1, ScoreScript.score);
+		bcs.gm.bomb.SetActive(false);
+		Host.Frames(55);
+		Assert.True(brain.gameObject.activeSelf);
+		World.Send(brain, "OnTriggerEnter2D", "explosion");
+		Assert.Equal(2, ScoreScript.score);
 	}
 
 	static OnClickScript Tapped(bool bomb)
