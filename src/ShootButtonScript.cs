@@ -40,7 +40,9 @@ public class ShootButtonScript : MonoBehaviour {
 		if (!PauseButtonScript.pause) {
 			if (paused) {
 				paused = false;
-				timer.Start();
+				if (!shootTime) {
+					timer.Start(); // only a running reload goes on; a ready shot starts it on firing
+				}
 			}
 			if (slider.value < 1) {
 				// Fills linearly. With shootWaitTime 0.75, 375 ms gives 0.5. Reaching 1 makes the

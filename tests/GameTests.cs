@@ -199,6 +199,15 @@ public class GameTests
 		Reload(g, 300);
 		Reload(g, 0);
 		Assert.Equal(1, g.button.slider.value);
+
+		PauseButtonScript.pause = true;
+		Reload(g, 0);
+		PauseButtonScript.pause = false;
+		Reload(g, 0);
+		Reload(g, 300);
+		g.button.ButtonPressed();
+		Reload(g, 0);
+		Assert.InRange(g.button.slider.value, 0, 0.5f);
 	}
 
 	[Fact]
