@@ -94,7 +94,7 @@ public static TapjoyAdsScript me;
         }
       
         // While disconnected, showing is deferred. Connect success requests all placements, and
-        // the content-ready handler then shows p if adIsRequested is still set.
+        // p's content-ready event then shows it if adIsRequested is still set.
         if (!Tapjoy.IsConnected)
         {
             Tapjoy.Connect();
@@ -183,10 +183,10 @@ public static TapjoyAdsScript me;
 
     public void HandlePlacementRequestSuccess(TJPlacement placement)
     {
-        if (adIsRequested)
+        if (adIsRequested && placement == p)
         {
-            // A successful request can still return no ad. That case is reported only when the
-            // player asked for one.
+            // A successful request can still return no ad. That case is reported only for the
+            // placement the player asked for.
             if (!placement.IsContentAvailable())
             {
               OutOfAds();
@@ -196,7 +196,7 @@ public static TapjoyAdsScript me;
 
     public void HandlePlacementRequestFailure(TJPlacement placement, string error)
     {
-        if (adIsRequested)
+        if (adIsRequested && placement == p)
         {
             Error();
         }
@@ -204,9 +204,10 @@ public static TapjoyAdsScript me;
 
     public void HandlePlacementContentReady(TJPlacement placement)
     {
-        if (adIsRequested)
+        if (adIsRequested && placement == p)
         {
-            // This shows p, the last requested placement, whichever placement raised the event.
+            // Only p's own ready event shows it; the other placements' content loads in the
+            // background.
             p.ShowContent();
         }
 

@@ -44,6 +44,13 @@ public class EverySceneTests
 		Assert.False(World.Shown(World.ads.outOfAdsScreen));
 
 		staticTapjoyAdsHelper.ShowVideo();
+		TapjoyAdsScript.me.HandlePlacementRequestSuccess(TapjoyAdsScript.offerwall);
+		TapjoyAdsScript.me.HandlePlacementRequestFailure(TapjoyAdsScript.shopad, "offline");
+		TapjoyAdsScript.me.HandlePlacementContentReady(TapjoyAdsScript.offerwall);
+		Assert.False(World.Shown(World.ads.outOfAdsScreen) || World.Shown(World.ads.errorScreen));
+		Assert.Equal(0, TapjoyAdsScript.videoad.shown);
+		TapjoyAdsScript.me.HandlePlacementContentReady(TapjoyAdsScript.videoad);
+		Assert.Equal(1, TapjoyAdsScript.videoad.shown);
 		Host.Frames(2);
 		Assert.True(World.Shown(World.ads.outOfAdsScreen));
 

@@ -68,7 +68,9 @@ namespace TapjoyUnity
 
 		public bool IsContentReady() { return false; }
 		public bool IsContentAvailable() { return false; }
-		public void ShowContent() { }
+		/// <summary>How often the content was shown, for the host to read.</summary>
+		public int shown;
+		public void ShowContent() { shown++; }
 	}
 
 	public class TJActionRequest
