@@ -44,6 +44,7 @@ public class TutorialScript : MonoBehaviour // habe für jede Message ein Extra 
         {
             ActivateBrains();   // Text erscheint wie bei Standard, aber interessanter Schritt (bevor man jetzt auf Sekundenzeiger klickt, soll cb 100 % haben)
             allTexts[count - 1].gameObject.SetActive(false);   // hier sind Btexts an sich [0] biss [4], also auch versetzt -1 beim aus machen
+            allTexts[count].gameObject.SetActive(true);   // the brain step's own text, kept on at count 4
         }
         else if (count >= allTexts.Length)
         {

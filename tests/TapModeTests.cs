@@ -146,12 +146,13 @@ public class TapModeTests
 		tutorial.OnPointerDown();
 		tutorial.OnPointerDown();
 		Assert.True(tutorial.brains.activeSelf);
+		Assert.True(texts[3].gameObject.activeSelf && !texts[2].gameObject.activeSelf);
 		Assert.Equal(100, tutorial.cb.value());
 		tutorial.OnPointerDown();
 		tutorial.OnPointerUp();
 		for (int i = 0; i < 5; i++)
 			tutorial.CrushedBrain();
-		Assert.False(texts[3].gameObject.activeSelf);
+		Assert.NotEqual(0.5f, tutorial.GetComponent<Image>().color.a);
 		tutorial.CrushedBrain();
 		Assert.True(texts[3].gameObject.activeSelf);
 		Assert.Equal(0.5f, tutorial.GetComponent<Image>().color.a);
