@@ -88,6 +88,8 @@ public class GameUpgradeScript : MonoBehaviour
 		}
 		else
 		{
+			//above the border again, so speed can be bought again
+			brainspeedMin = false;
 			//set the text
 			brainspeedText.text = "BRAIN SPEED: " + (brainForce + brainspeed).ToString();
 		}
