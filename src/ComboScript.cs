@@ -111,7 +111,7 @@ public class ComboScript : MonoBehaviour {
 			comboText.transform.localScale = Vector3.Lerp (startScale, extraScale, extraValue); // animating the combo_x, but not the cannon
 			extraValue += Time.deltaTime * speed;
 		} else if (value < 1) {
-			comboText.transform.localScale = Vector3.Lerp (startScale, endScale, value); // animating the combo_x, but not the cannon
+			comboText.transform.localScale = Vector3.Lerp (extraScale, endScale, value); // animating the combo_x, but not the cannon
 			value += Time.deltaTime * 2 * speed;
 		}
 	}
