@@ -184,7 +184,9 @@ public class ProjectileScript : MonoBehaviour {
 		if (cs.cb.value() > 0 && !attacking) {
 			attacking = true;
 			cs.Attack(true);
-			lastColor = sr.color;
+			if (!speedUp) { // a running speed-up has already saved the real color
+				lastColor = sr.color;
+			}
 			sr.color = Color.red;
 			rb.velocity *= 2;
 			AttackBrain(currentBrain);
