@@ -151,7 +151,7 @@ public static TapjoyAdsScript me;
         TJPlacement.OnRequestSuccess += HandlePlacementRequestSuccess;
         TJPlacement.OnRequestFailure += HandlePlacementRequestFailure;
         TJPlacement.OnContentReady += HandlePlacementContentReady;
-        TJPlacement.OnContentShow += HandlePlacementContentShofferwall;
+        TJPlacement.OnContentShow += HandlePlacementContentShow;
         TJPlacement.OnContentDismiss += HandlePlacementContentDismiss;
 
         TJPlacement.OnRewardRequest += HandleOnRewardRequest;
@@ -167,7 +167,7 @@ public static TapjoyAdsScript me;
         TJPlacement.OnRequestSuccess -= HandlePlacementRequestSuccess;
         TJPlacement.OnRequestFailure -= HandlePlacementRequestFailure;
         TJPlacement.OnContentReady -= HandlePlacementContentReady;
-        TJPlacement.OnContentShow -= HandlePlacementContentShofferwall;
+        TJPlacement.OnContentShow -= HandlePlacementContentShow;
         TJPlacement.OnContentDismiss -= HandlePlacementContentDismiss;
 
         TJPlacement.OnRewardRequest -= HandleOnRewardRequest;
@@ -213,7 +213,7 @@ public static TapjoyAdsScript me;
 
     }
 
-    public void HandlePlacementContentShofferwall(TJPlacement placement)
+    public void HandlePlacementContentShow(TJPlacement placement)
     {
     }
 
