@@ -21,7 +21,7 @@ public class SimpleObjectPool : MonoBehaviour
         } 
         else
         {
-            spawnedGameObject = GameObject.Instantiate(prefab) as GameObject;
+            spawnedGameObject = GameObject.Instantiate(prefab);
             // Tags the instance with its pool so ReturnObject can reject objects from another
             // pool.
             PooledObject pooledObject = spawnedGameObject.AddComponent<PooledObject>();
