@@ -28,7 +28,6 @@ public class staticTapjoyAdsHelper : MonoBehaviour {
     public static Text gemT;
     public static Text earnedT;
 
-    static Image negs;
     static Translator[] allTs;
 
     void Start () {
@@ -48,8 +47,6 @@ public class staticTapjoyAdsHelper : MonoBehaviour {
     void MakeThemStatic ()
     {
         earnedT = earnedText;
-        // negs and notEnoughGemsS hold the same screen, and ShowNEGS uses negs.
-        negs = notEnoughGemsScreen;
         errorS = errorScreen;
         earnedS = earnedScreen;
         notEnoughGemsS = notEnoughGemsScreen;
@@ -102,7 +99,7 @@ public class staticTapjoyAdsHelper : MonoBehaviour {
     public static void ShowNEGS()
     {
         staticSoundScript.PlayLoseLifeSound();
-        negs.gameObject.SetActive(true);
+        notEnoughGemsS.gameObject.SetActive(true);
     }
 
     public static void ShowOutOfAdsScreen ()
