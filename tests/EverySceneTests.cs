@@ -7,7 +7,7 @@ using Xunit;
 public class EverySceneTests
 {
 	[Fact]
-	public void Job01_Sound()
+	public void Sound()
 	{
 		World.Fresh();
 		Assert.True(World.sound.pmusic.isPlaying);
@@ -30,7 +30,7 @@ public class EverySceneTests
 	}
 
 	[Fact]
-	public void Job02_AdsAndCoins()
+	public void AdsAndCoins()
 	{
 		World.Fresh();
 		Assert.False(Tapjoy.IsConnected);
@@ -108,7 +108,7 @@ public class EverySceneTests
 	[InlineData(SystemLanguage.German, "deutsch", "Hallo", "Zwei")]
 	[InlineData(SystemLanguage.Italian, "italiano", "Ciao", "Two")]
 	[InlineData(SystemLanguage.French, "english", "Hello", "Two")]
-	public void Job03_Language(SystemLanguage device, string stored, string first, string second)
+	public void Languages(SystemLanguage device, string stored, string first, string second)
 	{
 		TranslatorParent tp = null;
 		Translator one = null, two = null, screen = null;
@@ -143,7 +143,7 @@ public class EverySceneTests
 	}
 
 	[Fact]
-	public void Job04_SoundSettings()
+	public void SoundSettings()
 	{
 		UI_Manager ui = null;
 		SoundButtonScript mute = null;
@@ -178,7 +178,7 @@ public class EverySceneTests
 	}
 
 	[Fact]
-	public void Job05_TextSizes()
+	public void TextSizes()
 	{
 		AllTextSizesScript all = null;
 		Text shown = null, hidden = null;
@@ -199,7 +199,7 @@ public class EverySceneTests
 	}
 
 	[Fact]
-	public void Job06_Layout()
+	public void Layout()
 	{
 		PositionScript corner = null;
 		QuadFitScreen quad = null;
@@ -255,7 +255,7 @@ public class EverySceneTests
 	}
 
 	[Fact]
-	public void Job06_Motion()
+	public void Motion()
 	{
 		Scroll scroll = null;
 		RealTurnScript spin = null;

@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job22_LevelValues()
+	public void LevelValues()
 	{
 		Round(true, g =>
 		{
@@ -152,7 +152,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job23_Shooting()
+	public void Shooting()
 	{
 		Game g = Round(true, g => PlayerPrefs.SetFloat("shootWaitTime", 0.2f));
 		g.button.ButtonPressed();
@@ -242,7 +242,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job24_Projectile()
+	public void Projectile()
 	{
 		ProjectileScript bullet = null;
 		Game g = Round(false, g =>
@@ -306,7 +306,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job25_FallingBrains()
+	public void FallingBrains()
 	{
 		CollectorScript collector = null;
 		Round(true, g =>
@@ -356,7 +356,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job26_ComboAndScore()
+	public void ComboAndScore()
 	{
 		Game g = Round(false, g => g.bar.GetComponent<Slider>().value = 40);
 		Text counter = g.combo.GetComponentInChildren<Text>();
@@ -416,7 +416,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job27_LivesAndGameOver()
+	public void LivesAndGameOver()
 	{
 		Game g = Round(false, g =>
 		{
@@ -489,7 +489,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job28_PowerUps()
+	public void PowerUps()
 	{
 		ActivateScript items = null;
 		World.Fresh(() =>
@@ -532,7 +532,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job29_Pause()
+	public void Pause()
 	{
 		PauseButtonScript pause = null;
 		UI_Manager ui = null;
@@ -599,7 +599,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job30_LevelTutorial()
+	public void LevelTutorial()
 	{
 		OldTutorialScript tutorial = Tutorial("english");
 		Assert.Equal(0, Time.timeScale);

@@ -33,7 +33,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job07_Navigation()
+	public void Navigation()
 	{
 		UI_Manager ui = Menu();
 		Assert.Equal("TutorialTwo", Loaded(() => ui.PlayMode("hard")));
@@ -62,7 +62,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job08_RateAndShare()
+	public void RateAndShare()
 	{
 		UI_Manager ui = Menu();
 		ui.Rate();
@@ -90,7 +90,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job09_Leaderboards()
+	public void Leaderboards()
 	{
 		UI_Manager ui = Menu();
 		PlayerPrefs.SetInt("easyhighscore", 42);
@@ -116,7 +116,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_Pages()
+	public void Pages()
 	{
 		UI_Manager ui = Menu();
 		ui.MeldarenGames();
@@ -126,7 +126,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job11_Exit()
+	public void Exit()
 	{
 		ExitScript exit = null;
 		World.Fresh(() =>
@@ -147,7 +147,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job12_DeveloperSettings()
+	public void DeveloperSettings()
 	{
 		DeveloperSettingsScript dev = null;
 		World.Fresh(() =>
@@ -171,7 +171,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job13_Labels()
+	public void Labels()
 	{
 		LevelNameScript mode = null, level = null;
 		World.Fresh(() =>
@@ -209,7 +209,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job14_MenuBrains()
+	public void MenuBrains()
 	{
 		BrainCreatorScript bcs = null;
 		World.Fresh(() => bcs = Brains(true));

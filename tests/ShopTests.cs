@@ -23,7 +23,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job15_Bullets()
+	public void Bullets()
 	{
 		BuyBulletScript bbs = null;
 		ShopItemScript basic = null, green = null, pink = null;
@@ -68,7 +68,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job15_ResetPurchases()
+	public void ResetPurchases()
 	{
 		ShopItemScript green = null;
 		World.Fresh(() =>
@@ -110,7 +110,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job16_CannonSkillsAndItems()
+	public void CannonSkillsAndItems()
 	{
 		CannonSkillScript bouncy = null, bombs = null;
 		InfoScript info = null;
@@ -155,7 +155,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job17_CannonChoice()
+	public void CannonChoice()
 	{
 		CannonButtonScript first = null, second = null, locked = null;
 		InfoScript info = null;
@@ -194,7 +194,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job18_CannonUpgrades()
+	public void CannonUpgrades()
 	{
 		BuyUpgradeScript shop = null;
 		InfoScript info = null;
@@ -268,7 +268,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job19_GameUpgrades()
+	public void GameUpgrades()
 	{
 		GameUpgradeScript shop = null;
 		InfoScript info = null;
@@ -301,7 +301,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job20_RemoveAds()
+	public void RemoveAds()
 	{
 		RemoveAds button = null;
 		World.Fresh(() =>
@@ -334,7 +334,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job21_ShopAd()
+	public void ShopAd()
 	{
 		World.Fresh(() => World.Add<JustAtTheShop>());
 		Host.Frames(3);

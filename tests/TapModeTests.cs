@@ -17,7 +17,7 @@ public class TapModeTests
 	}
 
 	[Fact]
-	public void Job31_TapBrains()
+	public void TapBrains()
 	{
 		BrainCreatorScript bcs = null;
 		CollectorScript collector = null;
@@ -121,7 +121,7 @@ public class TapModeTests
 	[Theory]
 	[InlineData("english", "easy")]
 	[InlineData("deutsch", "leicht")]
-	public void Job32_Tutorial(string language, string modeName)
+	public void Tutorial(string language, string modeName)
 	{
 		TutorialScript tutorial = null;
 		World.Fresh(() =>
